@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class Ukrywanie : MonoBehaviour {
+	public Transform cel;
+	public virtual void Akcja(float wartosc){
+		int licznik;
+		if(cel.name=="Stan"){
+			float pozycja2 = wartosc;
+			Color tmp = cel.GetComponent<Image>().color;
+			tmp.a = pozycja2;
+			cel.GetComponent<Image>().color = tmp;
+		}
+		for(licznik=0; licznik<cel.childCount; licznik++){
+			if(licznik<4) {
+				float pozycja2 = wartosc;
+				Color tmp = cel.GetChild(licznik).GetComponent<Image>().color;
+				tmp.a = pozycja2;
+				cel.GetChild(licznik).GetComponent<Image>().color = tmp;
+			}
+            else{
+				float pozycja2 = wartosc;
+				Color tmp = cel.GetChild(licznik).GetComponent<Text>().color;
+				tmp.a = pozycja2;
+				cel.GetChild(licznik).GetComponent<Text>().color = tmp;
+            }
+		}
+	}
+	public virtual void OnTriggerEnter2D(Collider2D other){
+		if(other.tag == "Player"){
+			Akcja(0.4f);
+		}
+	}
+	public virtual void OnTriggerExit2D(Collider2D other){
+		if(other.tag == "Player"){
+			Akcja(1);
+		}
+	}
+	public virtual void Main () {
+	}
+}

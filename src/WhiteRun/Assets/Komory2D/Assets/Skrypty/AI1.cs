@@ -1,0 +1,27 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class AI1 : MonoBehaviour
+{
+	public float speed;
+
+	public AI1()
+	{
+	}
+
+	public virtual void Update()
+	{
+		if (!Panel.blokada)
+		{
+			Vector2 position = GetComponent<Rigidbody2D>().position;
+			float num = (position.y = GetComponent<Rigidbody2D>().position.y + speed);
+			Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

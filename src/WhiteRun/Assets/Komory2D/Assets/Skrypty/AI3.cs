@@ -1,0 +1,38 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class AI3 : MonoBehaviour
+{
+	public float speed;
+
+	private Transform cel;
+
+	public virtual void Start()
+	{
+		cel = GameObject.FindGameObjectWithTag("Player").transform;
+	}
+
+	public virtual void Update()
+	{
+		if (Panel.blokada)
+		{
+			return;
+		}
+		if ((bool)cel)
+		{
+			float x = Vector2.MoveTowards(transform.position, cel.position, speed).x;
+			Vector2 position = GetComponent<Rigidbody2D>().position;
+			float num = (position.x = x);
+			Vector2 vector = (GetComponent<Rigidbody2D>().position = position);
+		}
+		Vector2 position2 = GetComponent<Rigidbody2D>().position;
+		float num2 = (position2.y = GetComponent<Rigidbody2D>().position.y - speed);
+		Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position2);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class AI4 : MonoBehaviour
+{
+	public float speed;
+
+	public LayerMask maska;
+
+	public virtual IEnumerator Start()
+	{
+		float limit = Panel.limit;
+		bool wykryto = default(bool);
+		while (true)
+		{
+			yield return new WaitForSeconds(0.15f);
+			wykryto = true;
+			while (wykryto)
+			{
+				wykryto = false;
+				Vector3 pozycja = transform.position;
+				if ((bool)Physics2D.OverlapArea(new Vector2(pozycja.x - 1f, pozycja.y), new Vector2(pozycja.x + 1f, pozycja.y - 2f), maska))
+				{
+					int mnoznik = 0;
+					while (mnoznik == 0)
+					{
+						mnoznik = UnityEngine.Random.Range(-1, 2);
+					}
+					int i = 0;
+					while (i < 20)
+					{
+						if (Panel.blokada)
+						{
+							i--;
+						}
+						else
+						{
+							float num = Mathf.Clamp(GetComponent<Rigidbody2D>().position.x + speed * (float)mnoznik, -limit, limit);
+							Vector2 position = GetComponent<Rigidbody2D>().position;
+							float num2 = (position.x = num);
+							Vector2 vector = (GetComponent<Rigidbody2D>().position = position);
+						}
+						yield return new WaitForEndOfFrame();
+						i++;
+					}
+					wykryto = true;
+				}
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+		if (!Panel.blokada)
+		{
+			Vector2 position = GetComponent<Rigidbody2D>().position;
+			float num = (position.y = GetComponent<Rigidbody2D>().position.y + speed);
+			Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

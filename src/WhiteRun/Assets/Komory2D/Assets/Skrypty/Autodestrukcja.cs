@@ -1,0 +1,17 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class Autodestrukcja : MonoBehaviour
+{
+	public virtual System.Collections.IEnumerator Start()
+	{
+		yield return new WaitForSeconds(2f);
+		Destroy((UnityEngine.Object)gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public partial class Baron : MonoBehaviour
+{
+	public float obrazenia;
+
+	public GameObject macka;
+
+	public GameObject[] pocisk;
+
+	public Transform[] miejsce;
+
+	private Transform gracz;
+
+	private List<Transform> lista;
+
+	private bool spr;
+
+	public Baron()
+	{
+		lista = new List<Transform>();
+	}
+
+	public virtual IEnumerator Start()
+	{
+		gracz = GameObject.FindGameObjectWithTag("Player").transform;
+		obrazenia *= Panel.mnoznik;
+		int i = 0;
+		while (i < 1700)
+		{
+			yield return new WaitForEndOfFrame();
+			if (Panel.blokada)
+			{
+				i--;
+			}
+			i++;
+		}
+		StartCoroutine(Atak());
+		StartCoroutine(Macka());
+	}
+
+	public virtual void Update()
+	{
+		if (!spr)
+		{
+			Obrot(gracz.position);
+		}
+	}
+
+	public virtual IEnumerator Atak()
+	{
+		Animation animacja = ((Component)transform.Find("Mod").GetChild(0)).GetComponent<Animation>();
+		while (true)
+		{
+			int i = 0;
+			while (i < 4)
+			{
+				animacja.Play("Szkielet|autoattack");
+				yield return new WaitForSeconds(1f);
+				Strzal(gracz);
+				yield return new WaitForSeconds(0.5f);
+				i++;
+			}
+			animacja.Play("Szkielet|spell1");
+			StartCoroutine(Podmuch());
+			yield return new WaitForSeconds(3f);
+		}
+	}
+
+	public virtual void Strzal(Transform gracz)
+	{
+		for (int num = -1; num < 2; num++)
+		{
+			Transform transform = ((GameObject)UnityEngine.Object.Instantiate(pocisk[Mathf.Abs(num)], miejsce[num + 1].position, miejsce[num + 1].rotation)).transform;
+			((Ruch)transform.GetComponent(typeof(Ruch))).obrazenia = obrazenia - Mathf.Abs(0.5f * (float)num) * obrazenia;
+		}
+	}
+
+	public virtual IEnumerator Podmuch()
+	{
+		spr = true;
+		transform.rotation = Quaternion.identity;
+		yield return new WaitForSeconds(0.5f);
+		int i = 0;
+		while (i < 4)
+		{
+			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(pocisk[2], miejsce[3].position, Quaternion.identity);
+			((BaronBomba)gameObject.GetComponent(typeof(BaronBomba))).obrazenia = obrazenia;
+			yield return new WaitForSeconds(0.15f);
+			i++;
+		}
+		spr = false;
+	}
+
+	public virtual IEnumerator Zwykly(Transform obiekt)
+	{
+		float speed = 0.12f;
+		while ((bool)obiekt)
+		{
+			if (!Panel.blokada)
+			{
+				obiekt.position -= transform.up * speed;
+			}
+			yield return new WaitForEndOfFrame();
+		}
+		lista.Remove(obiekt);
+	}
+
+	public virtual void Obrot(Vector3 punkt)
+	{
+		Vector3 vector = new Vector3(punkt.x, punkt.y, 0f) - transform.position;
+		if (vector != Vector3.zero)
+		{
+			float num = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
+			transform.rotation = Quaternion.AngleAxis(num, Vector3.forward);
+			float num2 = transform.eulerAngles.z + 90f;
+			Vector3 eulerAngles = transform.eulerAngles;
+			float num3 = (eulerAngles.z = num2);
+			Vector3 vector2 = (transform.eulerAngles = eulerAngles);
+		}
+	}
+
+	public virtual void OnDestroy()
+	{
+		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(lista);
+		while (enumerator.MoveNext())
+		{
+			object coerce = enumerator.Current;
+			if (!(coerce is Transform))
+			{
+				coerce = RuntimeServices.Coerce(coerce, typeof(Transform));
+			}
+			Transform transform = (Transform)coerce;
+			if (!transform)
+			{
+				continue;
+			}
+			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)transform).gameObject);
+			UnityRuntimeServices.Update(enumerator, transform);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -327,7 +327,7 @@ zaklecia[i].color=kolor;
 
 public bool Zaatakowano(float dmg) //Hit
 {
-if(niesmiertelnosc && stan[0]-dmg<=stan[3]/10)
+if(niesmiertelnosc && stan[0]-dmg<=stan[2]/10)
 StartCoroutine(Niesmiertelnosc());
 
 if(spr)

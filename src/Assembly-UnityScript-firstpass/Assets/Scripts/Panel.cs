@@ -173,7 +173,7 @@ public class Panel : MonoBehaviour
             i--;
         }
 
-        if((bool)obiekt)
+        if((bool)obiekt && (bool)obiekt.GetComponent(typeof(Dane)))
         {
             this.stop = (uint)wartosc;
             this.predkosc = 0;

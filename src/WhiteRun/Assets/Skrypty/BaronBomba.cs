@@ -39,6 +39,14 @@ public partial class BaronBomba : MonoBehaviour
 		StartCoroutine(KoniecWybuch(eksplozja.transform, 0.025f));
 	}
 
+	public virtual IEnumerator KoniecWybuch(Transform obiekt, float rozmiar)
+	{
+		Panel panel = (Panel)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Panel));
+		panel.StartCoroutine(panel.KoniecWybuch(obiekt, rozmiar));
+		UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+		yield break;
+	}
+
 	public virtual void Update()
 	{
 		if (!Panel.blokada)

@@ -98,6 +98,18 @@ public partial class Baron : MonoBehaviour
 		spr = false;
 	}
 
+	public virtual IEnumerator Macka()
+	{
+		while (true)
+		{
+			yield return new WaitForSeconds(2.5f);
+			Transform obiekt = ((GameObject)UnityEngine.Object.Instantiate(macka, transform.position, transform.rotation)).transform;
+			((ObrazeniaGracz)obiekt.GetComponent(typeof(ObrazeniaGracz))).obrazenia = obrazenia;
+			lista.Add(obiekt);
+			StartCoroutine(Zwykly(obiekt));
+		}
+	}
+
 	public virtual IEnumerator Zwykly(Transform obiekt)
 	{
 		float speed = 0.12f;

@@ -24,7 +24,7 @@ static class Gra
     public static Gracz Game(string saved = "", int spell = 0, bool editor = true)
     {
         Start(saved, editor);
-        Run("call Menu.NowaGra", "wait 0.1", "call NowyPoziom.Akcja " + spell, "call NowyPoziom.Akcja " + spell);
+        Run("call Menu.NowaGra", "wait 0.1", "call NowyPoziom.Akcja " + spell, "call NowyPoziom.Akcja " + spell, "wait 0.02");
         return Find<Gracz>();
     }
 
@@ -44,6 +44,9 @@ static class Gra
         }
         return output.ToString();
     }
+
+    public static string Ending() => Engine.objects.Select(g => g.GetComponent<Text>()).Where(t => t).Select(t => t.text)
+        .FirstOrDefault(t => t == "Game Over" || t == "Stage Cleared");
 
     public static T Find<T>() => Engine.objects.Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
     public static GameObject[] Named(string name) => Engine.objects.Where(g => g.name == name).ToArray();

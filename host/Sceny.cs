@@ -128,10 +128,10 @@ public static class Sceny
         Kolizja(namierzanie, 0.3f, 0.3f);
         namierzanie.AddComponent<Namierzanie>().predkosc = PredkoscNamierzania;
         GameObject kulaWroga = Kula("KulaWroga", PredkoscWrogiejKuli, "Player");
-        GameObject dzialo = Dzialo("Dzialo", namierzanie);
+        GameObject dzialo = Dzialo("Dzialo", namierzanie, false);
         panel.wrogowie = new[]
         {
-            dzialo, dzialo, dzialo, Dzialo("Lodz", kulaWroga),
+            dzialo, dzialo, dzialo, Dzialo("Lodz", kulaWroga, true),
             Samolot(kulaWroga), Samolot(kulaWroga), Samolot(kulaWroga), Samolot(kulaWroga), Smok(), Wieza(), Baron(kulaWroga),
         };
         panel.wrogowie[4].AddComponent<AI1>().speed = -PredkoscSamolotu;
@@ -188,9 +188,8 @@ public static class Sceny
     }
 
     // A ground gun: a turret (Model with Animation, muzzle under it) firing homing shots, or a boat firing straight.
-    static GameObject Dzialo(string nazwa, GameObject pocisk)
+    static GameObject Dzialo(string nazwa, GameObject pocisk, bool lodz)
     {
-        bool lodz = nazwa == "Lodz";
         GameObject wrog = Wrog(nazwa, 3, 0.8f, lodz ? 1.2f : 0.8f, lodz ? PunktyLodzi : PunktyDziala, lodz ? ZdrowieLodzi : ZdrowieDziala, lodz);
         Transform lufa = wrog.transform;
         if (!lodz)

@@ -127,7 +127,7 @@ namespace UnityEngine
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
     }
 
-    public enum LightShadows { None, Hard, Soft }
+    public enum LightShadows { None, Hard }
 
     public class Light : Behaviour
     {

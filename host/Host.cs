@@ -31,26 +31,28 @@ public static class Host
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (w.FirstOrDefault())
         {
-            case "wait" when w.Length == 2:
-                for (int i = (int)MathF.Round(float.Parse(w[1]) * 60); i > 0 && !Engine.quit; i--)
+            case "wait" when w.Length == 2 && float.TryParse(w[1], out float seconds):
+                for (int i = (int)MathF.Round(seconds * 60); i > 0 && !Engine.quit; i--)
                     Engine.Frame();
                 break;
             case "key" when w.Length == 2 && Enum.TryParse(w[1], out KeyCode key):
                 Input.key = key;
                 break;
-            case "axis" when w.Length == 3:
-                Input.axes[w[1]] = float.Parse(w[2]);
+            case "axis" when w.Length == 3 && float.TryParse(w[2], out float value):
+                Input.axes[w[1]] = value;
                 break;
-            case "mouse" when w.Length == 3:
-                Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
+            case "mouse" when w.Length == 3 && float.TryParse(w[1], out float x) && float.TryParse(w[2], out float y):
+                Input.mousePosition = new Vector3(x, y, 0);
                 break;
             case "down" or "up" when w.Length == 1:
                 Input.mouse = w[0] == "down";
                 break;
-            case "touch" when w.Length == 1 || w.Length == 3:
-                Input.touchCount = w.Length == 3 ? 1 : 0;
-                if (w.Length == 3)
-                    Input.touch = new Touch { deltaPosition = new Vector2(float.Parse(w[1]), float.Parse(w[2])), deltaTime = 1 / 60f };
+            case "touch" when w.Length == 1:
+                Input.touchCount = 0;
+                break;
+            case "touch" when w.Length == 3 && float.TryParse(w[1], out float dx) && float.TryParse(w[2], out float dy):
+                Input.touchCount = 1;
+                Input.touch = new Touch { deltaPosition = new Vector2(dx, dy), deltaTime = 1 / 60f };
                 break;
             case "call" when w.Length >= 2:
                 Call(w[1], w.Length > 2 ? string.Join(" ", w.Skip(2)) : null);

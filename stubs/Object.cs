@@ -93,7 +93,7 @@ namespace UnityEngine
 
         public void SetActive(bool value) => activeSelf = value;
 
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;

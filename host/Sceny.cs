@@ -168,8 +168,9 @@ public static class Sceny
         for (int i = 0; i < napisy.Length; i += 2)
             Napis(napisy[i], pauza, 0, 200 - i * 75, napisy[i + 1]);
         napisy = new[] { "Cienie", "", "Muzyka", "", "CienieNapis", "Shadows", "MuzykaNapis", "Music", "CzuloscNapis", "Sensitivity", "Czulosc", "" };
-        for (int i = 0; i < napisy.Length; i += 2)
-            Napis(napisy[i], opcje, i < 4 ? 200 : -200, i < 8 ? 200 - i % 4 * 75 : 50, napisy[i + 1]);
+        int[] rzad = { 0, 1, 0, 1, 2, 2 };
+        for (int i = 0; i < rzad.Length; i++)
+            Napis(napisy[2 * i], opcje, i < 2 || i == 5 ? 200 : -200, 200 - 150 * rzad[i], napisy[2 * i + 1]);
         opcje.gameObject.SetActive(false);
         return menu;
     }

@@ -151,9 +151,10 @@ public static class Sceny
         Obraz("Pasek", panel.pasekBoss.transform, 0, 0, 500, 30);
         Napis("Zdrowie", panel.pasekBoss.transform, 0, 0, "");
         panel.nowyPoziom = Nowy("NowyPoziom", prefaby, 0, 0, 0, typeof(RectTransform));
-        panel.nowyPoziom.AddComponent<NowyPoziom>().obraz = new Image[3];
+        NowyPoziom wybor = panel.nowyPoziom.AddComponent<NowyPoziom>();
+        wybor.obraz = new Image[3];
         for (int i = 0; i < 3; i++)
-            (panel.nowyPoziom.GetComponent<NowyPoziom>().obraz[i] = Obraz(czar[i], panel.nowyPoziom.transform, 300 * i - 300, 0, 200, 200)).enabled = false;
+            (wybor.obraz[i] = Obraz(czar[i], panel.nowyPoziom.transform, 300 * i - 300, 0, 200, 200)).enabled = false;
         panel.menuPodreczne = MenuPodreczne();
         panel.reklama = Nowy("Reklama", prefaby, 0, 0, 0, typeof(Autodestrukcja));
         Engine.Prefab(prefaby.gameObject);

@@ -137,7 +137,8 @@ namespace UnityEngine
         // Boxes that overlap get Enter once, Stay each frame, and Exit when they part.
         static void Triggers()
         {
-            (Collider2D c, Vector2 min, Vector2 max)[] boxes = Colliders().Select(c => (c, c.Min, c.Max)).OrderBy(b => b.Item2.y).ToArray();
+            List<Collider2D> live = Colliders();
+            (Collider2D c, Vector2 min, Vector2 max)[] boxes = live.Select(c => (c, c.Min, c.Max)).OrderBy(b => b.Item2.y).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Length; i++)
                 for (int j = i + 1; j < boxes.Length && boxes[j].min.y <= boxes[i].max.y; j++)
@@ -145,7 +146,6 @@ namespace UnityEngine
                         now.Add(boxes[i].c.id < boxes[j].c.id ? (boxes[i].c, boxes[j].c) : (boxes[j].c, boxes[i].c));
             foreach ((Collider2D a, Collider2D b) in now)
                 Pair(a, b, touching.Contains((a, b)) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
-            HashSet<Collider2D> live = Colliders().ToHashSet();
             foreach ((Collider2D a, Collider2D b) in touching)
                 if (!now.Contains((a, b)) && live.Contains(a) && live.Contains(b))
                     Pair(a, b, "OnTriggerExit2D");

@@ -1,6 +1,7 @@
 // The start of White Run: plays Unity's part. It fills the engine stand-in's scene table with scene 0 (menu)
 // and scene 1 (game), loads scene 0, then reads commands from standard input, one a line (see README),
-// until the input ends or the game quits. `device` as an argument starts in the device's (touch) mode.
+// until the input ends or the game quits, and then ends the scene as Unity does on closing. `device` as an
+// argument starts in the device's (touch) mode.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -16,6 +17,7 @@ public static class Host
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
             Run(line);
+        Engine.End();
     }
 
     public static void Boot(bool editor, int seed)
@@ -104,11 +106,19 @@ public static class Host
         Text text = t.GetComponent<Text>();
         Image image = t.GetComponent<Image>();
         if (text)
-            line += " \"" + text.text.Replace("\n", "\\n") + "\"" + (text.enabled ? "" : " off");
+            line += " \"" + text.text.Replace("\n", "\\n") + "\"" + Colour(text) + (text.enabled ? "" : " off");
         if (image)
-            line += image.enabled ? " alpha " + image.color.a.ToString("0.##") : " off";
+            line += image.enabled ? Colour(image) : " off";
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), depth + 1);
+    }
+
+    // The colour as it is stored (some scripts store 255 in a channel), unless it is opaque white.
+    static string Colour(Graphic g)
+    {
+        Color c = g.color;
+        return c.r == 1 && c.g == 1 && c.b == 1 && c.a == 1
+            ? "" : string.Format(" color {0:0.##} {1:0.##} {2:0.##} {3:0.##}", c.r, c.g, c.b, c.a);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: the scene table the host fills, scene loading, and the frame
+// Stand-in for the Unity player loop: the scene table the host fills, scene loading and ending, and the frame
 // (Start, trigger messages, Update, coroutines, end-of-frame Destroy and LoadLevel). Not a Unity API.
 using System;
 using System.Collections;
@@ -78,13 +78,19 @@ namespace UnityEngine
             doomed.Clear();
             if (load >= 0)
             {
-                foreach (GameObject g in objects.Where(g => g.transform.parent is null).ToArray())
-                    Kill(g);
-                doomed.Clear();
-                routines.Clear();
+                End();
                 scenes[load]();
                 load = -1;
             }
+        }
+
+        // Ends the loaded scene, on a LoadLevel or when the game closes: each object is destroyed.
+        public static void End()
+        {
+            foreach (GameObject g in objects.Where(g => g.transform.parent is null).ToArray())
+                Kill(g);
+            doomed.Clear();
+            routines.Clear();
         }
 
         // Start on behaviours not yet started: first thing in a frame, and before a UI event that the host passes on.

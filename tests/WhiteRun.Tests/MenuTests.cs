@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -100,12 +102,21 @@ public class MenuTests
     {
         Gra.Start();
         Assert.Equal("open URL https://social.example/game-studio-page\n", Gra.Run("call Menu.FaceBook"));
-        Console.SetIn(new StringReader("call Menu.Wyjscie\nshow\n"));
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        Host.Main(new string[0]);
-        Console.SetOut(console);
-        Assert.Equal("", output.ToString());
+        Assert.Equal("", Main("call Menu.Wyjscie\nshow\n"));
+        // The input ends mid-run: the scene ends and Panel.OnDestroy saves the run's EXP.
+        string shown = Main("call Menu.NowaGra\nwait 0.1\ncall NowyPoziom.Akcja 0\ncall NowyPoziom.Akcja 0\ncall Dane.Smierc\nshow\n");
+        int earned = Regex.Matches(shown, @"\+(\d+)EXP").Sum(m => int.Parse(m.Groups[1].Value));
+        Assert.Equal(earned.ToString(), Gra.Pref("Pd"));
+
+        static string Main(string input)
+        {
+            Console.SetIn(new StringReader(input));
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            Host.Main(new string[0]);
+            Console.SetOut(console);
+            return output.ToString();
+        }
     }
 }

@@ -83,7 +83,11 @@ public static class Host
             return;
         }
         ParameterInfo[] parameters = method.GetParameters();
-        method.Invoke(script, parameters.Length == 0 ? null : new[] { Argument(parameters[0].ParameterType, argument) });
+        object[] values = parameters.Length == 0 ? null : new[] { Argument(parameters[0].ParameterType, argument) };
+        if (values != null && values[0] == null && argument != null)
+            Console.WriteLine("no " + parameters[0].ParameterType.Name + " at " + argument);
+        else
+            method.Invoke(script, values);
     }
 
     // A number, or the path of an object whose component of the parameter's type is passed.

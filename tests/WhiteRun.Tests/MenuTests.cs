@@ -82,7 +82,8 @@ public class MenuTests
     public void M5_HoverColoursTheTextAndWhitensThePreviousOne()
     {
         Gra.Start();
-        Gra.Run("wait 0.1", "call Menu.Enter Canvas/Okno/NowaGra", "call Menu.Enter Canvas/Okno/Wyjscie");
+        Gra.Run("wait 0.1", "call Menu.Enter Canvas/Okno/NowaGra");
+        Assert.Equal("no Text at Canvas/Nope" + Environment.NewLine, Gra.Run("call Menu.Enter Canvas/Nope", "call Menu.Enter Canvas/Okno/Wyjscie"));
         Assert.Equal(1, Gra.Text("Canvas/Okno/NowaGra").color.r);
         Assert.Equal(188 / 255f, Gra.Text("Canvas/Okno/Wyjscie").color.g);
     }

@@ -111,6 +111,24 @@ public class GameTests
         Gra.Run("wait 0.02");
         Assert.InRange(hp - gracz.stan[0], 47, 53);
         Assert.Equal("Untagged", inny.tag);
+        // Two bullets on a plane in one frame kill it once; one bullet on two planes hits one.
+        Panel panel = Gra.Find<Panel>();
+        Vector3 miejsce = gracz.transform.position + new Vector3(2, 4, 0);
+        GameObject Nowy(GameObject prefab, Vector3 p) => (GameObject)GameObject.Instantiate(prefab, p, Quaternion.identity);
+        Dane samolot = Nowy(panel.wrogowie[4], miejsce).GetComponent<Dane>();
+        Dane[] para = { Nowy(panel.wrogowie[4], miejsce + Vector3.up * 2).GetComponent<Dane>(), Nowy(panel.wrogowie[4], miejsce + Vector3.up * 2).GetComponent<Dane>() };
+        Gra.Run("wait 0.02");
+        Vector3 napis = samolot.transform.position - new Vector3(0, 1, 2);
+        float zdrowie = para[0].zdrowie + para[1].zdrowie;
+        foreach (Dane trafiony in new[] { samolot, samolot, para[0] })
+        {
+            Ruch kula = Nowy(gracz.pocisk, trafiony.transform.position).GetComponent<Ruch>();
+            kula.gracz = gracz;
+            kula.obrazenia = trafiony == samolot ? samolot.zdrowie : 1;
+        }
+        Gra.Run("wait 0.02");
+        Assert.Single(Gra.Named("Exp(Clone)"), g => Vector3.Distance(g.transform.position, napis) < 0.2f);
+        Assert.Equal(zdrowie - 1, para[0].zdrowie + para[1].zdrowie);
     }
 
     [Fact]
@@ -132,6 +150,16 @@ public class GameTests
         Assert.Equal(mana - 120 + 2 * 2, gracz.stan[1]);
         for (int i = 0; i < wrogowie.Length; i++)
             Assert.True(!wrogowie[i] || wrogowie[i].zdrowie <= zdrowie[i] - 80);
+        // A missile on two planes bursts once.
+        Vector3 miejsce = gracz.transform.position + new Vector3(2, 4, 0);
+        Dane[] para = new Dane[2].Select(d => ((GameObject)GameObject.Instantiate(Gra.Find<Panel>().wrogowie[4], miejsce, Quaternion.identity)).GetComponent<Dane>()).ToArray();
+        Gra.Run("wait 0.02");
+        float[] przed = para.Select(d => d.zdrowie).ToArray();
+        Rakieta rakieta = ((GameObject)GameObject.Instantiate(gracz.rakieta, para[0].transform.position, Quaternion.identity)).GetComponent<Rakieta>();
+        rakieta.cel = para[0].transform;
+        rakieta.obrazenia = rakieta.eksplozja = 1;
+        Gra.Run("wait 0.02");
+        Assert.Equal(przed.Select(z => z - 1), para.Select(d => d.zdrowie));
     }
 
     [Fact]
@@ -159,6 +187,7 @@ public class GameTests
         Assert.Null(Gra.Find<NowyPoziom>());
         panel.Punkty(1, gracz.transform);
         Assert.Equal(2, panel.poziom);
+        Assert.Equal(1, panel.pd);
         Gra.Run("call NowyPoziom.Akcja 1", "call NowyPoziom.Akcja 1", "wait 0.1");
         panel.Punkty(1200, gracz.transform);
         Assert.Equal(3, panel.poziom);

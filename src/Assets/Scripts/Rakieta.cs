@@ -29,6 +29,8 @@ public class Rakieta : MonoBehaviour {
 		if(other.tag == "Wrog") Zakoncz ();
 	}
 	public virtual void Zakoncz (){
+		if(!enabled) return;
+		enabled = false;
 		(GameObject.FindGameObjectWithTag("MainCamera").GetComponent("Panel") as Panel).EfektWybuchu (transform);
 		Obrazenia();
 		Destroy(gameObject);

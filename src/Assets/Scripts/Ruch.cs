@@ -10,7 +10,7 @@ public class Ruch : MonoBehaviour {
 		if(!Panel.blokada)transform.position = transform.position + transform.up*predkosc;
 	}
 	public virtual void OnTriggerEnter2D(Collider2D other){
-		if(other.tag == wrog){
+		if(other.tag == wrog && enabled){
 			if(other.tag == "Player"){
 				if(!(other.GetComponent("Gracz") as Gracz).Zaatakowano(obrazenia))
 					(GameObject.FindGameObjectWithTag("MainCamera").GetComponent("Panel") as Panel).EfektWybuchu (transform);
@@ -21,6 +21,7 @@ public class Ruch : MonoBehaviour {
 					if(gracz.lifesteal>0)gracz.stan[0]=gracz.stan[0]+gracz.lifesteal*obrazenia;
 				}
 			}
+			enabled = false;
 			Destroy (gameObject);
 		}
 	}

@@ -615,8 +615,8 @@ public class Panel : MonoBehaviour
             this.pd += punkty;
             if(this.pd > this.poziom * 400)
             {
-                this.poziom++;
                 this.pd -= this.poziom * 400;
+                this.poziom++;
                 this.NowyObiekt(this.nowyPoziom);
             }
         }

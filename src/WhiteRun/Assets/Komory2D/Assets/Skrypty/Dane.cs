@@ -65,6 +65,7 @@ public class Dane : MonoBehaviour
 		}
 		else
 		{
+			((Component)this).tag = "Untagged";
 			panel.Wybuch(transform, flag);
 		}
 		UnityEngine.Object.Destroy((UnityEngine.Object)this);

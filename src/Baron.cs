@@ -75,10 +75,10 @@ public partial class Baron : MonoBehaviour
 
 	public virtual void Strzal(Transform gracz)
 	{
-		for (int num = -1; num < 2; num++)
+		for (int i = -1; i < 2; i++)
 		{
-			Transform transform = ((GameObject)UnityEngine.Object.Instantiate(pocisk[Mathf.Abs(num)], miejsce[num + 1].position, miejsce[num + 1].rotation)).transform;
-			((Ruch)transform.GetComponent(typeof(Ruch))).obrazenia = obrazenia - Mathf.Abs(0.5f * (float)num) * obrazenia;
+			Transform obiekt = ((GameObject)UnityEngine.Object.Instantiate(pocisk[Mathf.Abs(i)], miejsce[i + 1].position, miejsce[i + 1].rotation)).transform;
+			((Ruch)obiekt.GetComponent(typeof(Ruch))).obrazenia = obrazenia - Mathf.Abs(0.5f * (float)i) * obrazenia;
 		}
 	}
 
@@ -90,8 +90,8 @@ public partial class Baron : MonoBehaviour
 		int i = 0;
 		while (i < 4)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(pocisk[2], miejsce[3].position, Quaternion.identity);
-			((BaronBomba)gameObject.GetComponent(typeof(BaronBomba))).obrazenia = obrazenia;
+			GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(pocisk[2], miejsce[3].position, Quaternion.identity);
+			((BaronBomba)obiekt.GetComponent(typeof(BaronBomba))).obrazenia = obrazenia;
 			yield return new WaitForSeconds(0.15f);
 			i++;
 		}

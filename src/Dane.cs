@@ -30,24 +30,24 @@ public class Dane : MonoBehaviour
 	public virtual void Smierc()
 	{
 		Panel panel = (Panel)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Panel));
-		Transform transform = ((Component)this).transform.Find("Model");
-		bool flag = false;
-		if (!transform)
+		Transform obiekt = ((Component)this).transform.Find("Model");
+		bool rodzic = false;
+		if (!obiekt)
 		{
 			if (((Component)this).transform.GetChild(0).childCount > 0 && (bool)((Component)this).transform.GetChild(0).Find("Model"))
 			{
-				transform = ((Component)this).transform.GetChild(0).GetChild(0);
+				obiekt = ((Component)this).transform.GetChild(0).GetChild(0);
 			}
 			else
 			{
-				transform = ((Component)this).gameObject.transform;
-				flag = true;
+				obiekt = ((Component)this).gameObject.transform;
+				rodzic = true;
 			}
 		}
-		panel.Punkty(punkty, transform);
+		panel.Punkty(punkty, obiekt);
 		if (!eksplozja)
 		{
-			((Component)transform).GetComponent<Animation>().Play("Szkielet|death");
+			((Component)obiekt).GetComponent<Animation>().Play("Szkielet|death");
 			((Component)this).gameObject.layer = 8;
 			((Component)this).tag = "Untagged";
 			if ((bool)(Minion)((Component)this).GetComponent(typeof(Minion)))
@@ -66,7 +66,7 @@ public class Dane : MonoBehaviour
 		else
 		{
 			((Component)this).tag = "Untagged";
-			panel.Wybuch(transform, flag);
+			panel.Wybuch(obiekt, rodzic);
 		}
 		UnityEngine.Object.Destroy((UnityEngine.Object)this);
 	}

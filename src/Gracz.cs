@@ -20,7 +20,7 @@ public Image[] zaklecia; //spells
 private int iloscKul; //bullets number
 private int iloscRakiet; //missiles number
 [HideInInspector] public float lifesteal; //lifesteal
-private bool przyspieszenie; //przyspieszenie
+private bool przyspieszenie; //quickness
 private float[] regeneracja=new float[2]; //heal
 private bool reset; //reset
 private bool tarcza; //shield
@@ -90,22 +90,22 @@ iloscRakiet=1+ulepszenia[16];
 if(ulepszenia[10]==1)
 ult=true;
 
-float level = PlayerPrefs.GetInt("Pd");
+float ile = PlayerPrefs.GetInt("Pd");
 
-int checkchecksum = 1;
-float spellsn = 200 * checkchecksum + 1800;
+int poziom = 1;
+float potrzeba = 200 * poziom + 1800;
 
-while(level >= spellsn)
+while(ile >= potrzeba)
 {
-level -= spellsn;
-checkchecksum++;
-spellsn = 200 * checkchecksum + 1800;
+ile -= potrzeba;
+poziom++;
+potrzeba = 200 * poziom + 1800;
 }
 
-checkchecksum-=14;
+poziom-=14;
 
-if(checkchecksum>0)
-obrazenia+=checkchecksum*2;
+if(poziom>0)
+obrazenia+=poziom*2;
 
 StartCoroutine(Atak());
 StartCoroutine(Regeneracja());

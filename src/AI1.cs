@@ -16,8 +16,8 @@ public class AI1 : MonoBehaviour
 		if (!Panel.blokada)
 		{
 			Vector2 position = GetComponent<Rigidbody2D>().position;
-			float num = (position.y = GetComponent<Rigidbody2D>().position.y + speed);
-			Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position);
+			position.y = GetComponent<Rigidbody2D>().position.y + speed;
+			GetComponent<Rigidbody2D>().position = position;
 		}
 	}
 

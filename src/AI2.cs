@@ -28,10 +28,9 @@ public class AI2 : MonoBehaviour
 				}
 				else
 				{
-					float num = Mathf.Clamp(GetComponent<Rigidbody2D>().position.x + speed * (float)mnoznik, -limit, limit);
 					Vector2 position = GetComponent<Rigidbody2D>().position;
-					float num2 = (position.x = num);
-					Vector2 vector = (GetComponent<Rigidbody2D>().position = position);
+					position.x = Mathf.Clamp(GetComponent<Rigidbody2D>().position.x + speed * mnoznik, -limit, limit);
+					GetComponent<Rigidbody2D>().position = position;
 				}
 				yield return new WaitForEndOfFrame();
 				i++;
@@ -44,8 +43,8 @@ public class AI2 : MonoBehaviour
 		if (!Panel.blokada)
 		{
 			Vector2 position = GetComponent<Rigidbody2D>().position;
-			float num = (position.y = GetComponent<Rigidbody2D>().position.y + speed);
-			Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position);
+			position.y = GetComponent<Rigidbody2D>().position.y + speed;
+			GetComponent<Rigidbody2D>().position = position;
 		}
 	}
 

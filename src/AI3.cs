@@ -24,12 +24,12 @@ public class AI3 : MonoBehaviour
 		{
 			float x = Vector2.MoveTowards(transform.position, cel.position, speed).x;
 			Vector2 position = GetComponent<Rigidbody2D>().position;
-			float num = (position.x = x);
-			Vector2 vector = (GetComponent<Rigidbody2D>().position = position);
+			position.x = x;
+			GetComponent<Rigidbody2D>().position = position;
 		}
 		Vector2 position2 = GetComponent<Rigidbody2D>().position;
-		float num2 = (position2.y = GetComponent<Rigidbody2D>().position.y - speed);
-		Vector2 vector2 = (GetComponent<Rigidbody2D>().position = position2);
+		position2.y = GetComponent<Rigidbody2D>().position.y - speed;
+		GetComponent<Rigidbody2D>().position = position2;
 	}
 
 	public virtual void Main()

@@ -126,15 +126,15 @@ public partial class Baron : MonoBehaviour
 
 	public virtual void Obrot(Vector3 punkt)
 	{
-		Vector3 vector = new Vector3(punkt.x, punkt.y, 0f) - transform.position;
-		if (vector != Vector3.zero)
+		Vector3 vectorToTarget = new Vector3(punkt.x, punkt.y, 0f) - transform.position;
+		if (vectorToTarget != Vector3.zero)
 		{
-			float num = Mathf.Atan2(vector.y, vector.x) * 57.29578f;
-			transform.rotation = Quaternion.AngleAxis(num, Vector3.forward);
-			float num2 = transform.eulerAngles.z + 90f;
-			Vector3 eulerAngles = transform.eulerAngles;
-			float num3 = (eulerAngles.z = num2);
-			Vector3 vector2 = (transform.eulerAngles = eulerAngles);
+			float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * 57.29578f;
+			transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
+			float wartosc = transform.eulerAngles.z + 90f;
+			Vector3 tmp = transform.eulerAngles;
+			tmp.z = wartosc;
+			transform.eulerAngles = tmp;
 		}
 	}
 

@@ -29,9 +29,8 @@ public class MenuPodreczne : MonoBehaviour {
     }
 
     public virtual void Okno() {
-        bool i = true;
         bool temp = spr;
-        if (spr == i) spr = false; else spr = true;
+        spr = !spr;
         transform.GetChild(0).gameObject.SetActive(temp);
         transform.GetChild(1).gameObject.SetActive(spr);
     }

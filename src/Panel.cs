@@ -95,14 +95,9 @@ public class Panel : MonoBehaviour
         float q = 1;
         while(q > 0)
         {
-            float g;
-            float a = g = q;
-            Color r2;
-            Color b = r2 = obraz.color;
-            float x;
-            b.a = x = a;
-            Color y;
-            obraz.color = y = b;
+            Color tmp = obraz.color;
+            tmp.a = q;
+            obraz.color = tmp;
             yield return new WaitForEndOfFrame();
             q -= 0.01f;
         }
@@ -222,22 +217,12 @@ public class Panel : MonoBehaviour
         while((bool)dane)
         {
             float szerokosc = dane.zdrowie / maxHP * 500;
-            float x;
-            float a = x = szerokosc;
-            Vector2 y;
-            Vector2 b = y = obrazek.sizeDelta;
-            float z;
-            b.x = z = a;
-            Vector2 @as;
-            obrazek.sizeDelta = @as = b;
-            float by;
-            float g = by = -(500 - szerokosc) / 2;
-            Vector3 dowidth;
-            Vector3 r2 = dowidth = obrazek.localPosition;
-            float id;
-            r2.x = id = g;
-            Vector3 @if;
-            obrazek.localPosition = @if = r2;
+            Vector2 tmp = obrazek.sizeDelta;
+            tmp.x = szerokosc;
+            obrazek.sizeDelta = tmp;
+            Vector3 tmp2 = obrazek.localPosition;
+            tmp2.x = -(500 - szerokosc) / 2;
+            obrazek.localPosition = tmp2;
             tekst.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Mathf.Round(dane.zdrowie), "/"), (object)maxHP);
             yield return new WaitForEndOfFrame();
         }
@@ -548,14 +533,9 @@ public class Panel : MonoBehaviour
             Vector3 pozycja = GameObject.FindGameObjectWithTag("Player").transform.position;
             Transform eksplozja = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.obrazek, pozycja, Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(0, 360)))).transform;
             ((SpriteRenderer)((Component)eksplozja).GetComponent(typeof(SpriteRenderer))).sprite = this.wybuch[UnityEngine.Random.Range(0, this.wybuch.Length)];
-            float dotemp;
-            float a = dotemp = eksplozja.position.z - 0.5f;
-            Vector3 doposX;
-            Vector3 b = doposX = eksplozja.position;
-            float y;
-            b.z = y = a;
-            Vector3 @if;
-            eksplozja.position = @if = b;
+            Vector3 tmp = eksplozja.position;
+            tmp.z = eksplozja.position.z - 0.5f;
+            eksplozja.position = tmp;
             i = 0;
             while(i < 20)
             {
@@ -638,14 +618,9 @@ public class Panel : MonoBehaviour
 
             else
             {
-                float dotemp;
-                float a = dotemp = napis.position.y + 0.025f;
-                Vector3 doposY;
-                Vector3 b = doposY = napis.position;
-                float y;
-                b.y = y = a;
-                Vector3 @if;
-                napis.position = @if = b;
+                Vector3 tmp = napis.position;
+                tmp.y = napis.position.y + 0.025f;
+                napis.position = tmp;
             }
 
             yield return new WaitForEndOfFrame();
@@ -714,14 +689,9 @@ public class Panel : MonoBehaviour
         while(i < 4)
         {
             yield return new WaitForSeconds(0.05f);
-            float dotemp;
-            float a = dotemp = i;
-            Vector3 doposZ;
-            Vector3 b = doposZ = obiekt.position;
-            float z;
-            b.z = z = a;
-            Vector3 @if;
-            obiekt.position = @if = b;
+            Vector3 tmp = obiekt.position;
+            tmp.z = i;
+            obiekt.position = tmp;
             i += 0.1f;
         }
     }

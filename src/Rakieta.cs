@@ -12,9 +12,8 @@ public class Rakieta : MonoBehaviour {
 	public virtual void Update () {
 		if(cel){
 		transform.position = Vector2.MoveTowards(transform.position, cel.position, speed);
-		float pozycja2 = 0.2f;
 		Vector3 tmp = transform.position;
-		tmp.z = pozycja2;
+		tmp.z = 0.2f;
 		transform.position = tmp;
 		Obrot(cel.position);
 		}else transform.position = transform.position + transform.up*speed;

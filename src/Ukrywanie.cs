@@ -7,22 +7,19 @@ public class Ukrywanie : MonoBehaviour {
 	public virtual void Akcja(float wartosc){
 		int licznik;
 		if(cel.name=="Stan"){
-			float pozycja2 = wartosc;
 			Color tmp = cel.GetComponent<Image>().color;
-			tmp.a = pozycja2;
+			tmp.a = wartosc;
 			cel.GetComponent<Image>().color = tmp;
 		}
 		for(licznik=0; licznik<cel.childCount; licznik++){
 			if(licznik<4) {
-				float pozycja2 = wartosc;
 				Color tmp = cel.GetChild(licznik).GetComponent<Image>().color;
-				tmp.a = pozycja2;
+				tmp.a = wartosc;
 				cel.GetChild(licznik).GetComponent<Image>().color = tmp;
 			}
             else{
-				float pozycja2 = wartosc;
 				Color tmp = cel.GetChild(licznik).GetComponent<Text>().color;
-				tmp.a = pozycja2;
+				tmp.a = wartosc;
 				cel.GetChild(licznik).GetComponent<Text>().color = tmp;
             }
 		}

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public partial class Baron : MonoBehaviour
@@ -140,21 +138,13 @@ public partial class Baron : MonoBehaviour
 
 	public virtual void OnDestroy()
 	{
-		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(lista);
-		while (enumerator.MoveNext())
+		foreach (Transform obiekt in lista)
 		{
-			object coerce = enumerator.Current;
-			if (!(coerce is Transform))
-			{
-				coerce = RuntimeServices.Coerce(coerce, typeof(Transform));
-			}
-			Transform transform = (Transform)coerce;
-			if (!transform)
+			if (!obiekt)
 			{
 				continue;
 			}
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)transform).gameObject);
-			UnityRuntimeServices.Update(enumerator, transform);
+			UnityEngine.Object.Destroy(obiekt.gameObject);
 		}
 	}
 

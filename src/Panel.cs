@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -82,15 +81,15 @@ public class Panel : MonoBehaviour
         string tekst;
         if(this.stage + 1 < 10)
         {
-            tekst = RuntimeServices.op_Addition("0", (object)(this.stage + 1));
+            tekst = "0" + (this.stage + 1);
         }
 
         else
         {
-            tekst = RuntimeServices.op_Addition(string.Empty, (object)(this.stage + 1));
+            tekst = string.Empty + (this.stage + 1);
         }
 
-        obraz.text = RuntimeServices.op_Addition("Stage: ", tekst);
+        obraz.text = "Stage: " + tekst;
         yield return new WaitForSeconds(1);
         float q = 1;
         while(q > 0)
@@ -223,7 +222,7 @@ public class Panel : MonoBehaviour
             Vector3 tmp2 = obrazek.localPosition;
             tmp2.x = -(500 - szerokosc) / 2;
             obrazek.localPosition = tmp2;
-            tekst.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)Mathf.Round(dane.zdrowie), "/"), (object)maxHP);
+            tekst.text = Mathf.Round(dane.zdrowie) + "/" + maxHP;
             yield return new WaitForEndOfFrame();
         }
 
@@ -605,7 +604,7 @@ public class Panel : MonoBehaviour
     public IEnumerator PunktyInfo(int punkty, Vector3 pozycja)
     {
         Transform napis = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tekst, pozycja - new Vector3((float)0, (float)1, (float)2), Quaternion.identity)).transform;
-        ((Text)((Component)napis).GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("+", (object)punkty), "EXP");
+        ((Text)((Component)napis).GetComponent(typeof(Text))).text = "+" + punkty + "EXP";
         napis.SetParent(this.canvasSwiat);
         napis.localScale = (Vector3)new Vector2(0.01f, 0.01f);
         int i = 0;

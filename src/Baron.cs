@@ -127,7 +127,7 @@ public partial class Baron : MonoBehaviour
 		Vector3 vectorToTarget = new Vector3(punkt.x, punkt.y, 0f) - transform.position;
 		if (vectorToTarget != Vector3.zero)
 		{
-			float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * 57.29578f;
+			float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
 			transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			float wartosc = transform.eulerAngles.z + 90f;
 			Vector3 tmp = transform.eulerAngles;

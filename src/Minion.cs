@@ -65,7 +65,7 @@ public class Minion : MonoBehaviour {
     public virtual void Obrot(Vector3 punkt) {
         Vector3 kierunek = new Vector3(punkt.x, punkt.y, transform.position.z) - transform.position;
         if (kierunek != Vector3.zero) {
-            float r = Mathf.Atan2(kierunek.y, kierunek.x) * 57.29578f;
+            float r = Mathf.Atan2(kierunek.y, kierunek.x) * Mathf.Rad2Deg;
             dziecko.rotation = Quaternion.AngleAxis(r, Vector3.forward);
             Vector3 katy = dziecko.eulerAngles;
             katy.z = katy.z + roznica;

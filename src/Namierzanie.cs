@@ -29,7 +29,7 @@ public class Namierzanie : MonoBehaviour {
     public virtual void Obrot(Vector3 punkt) {
         Vector3 kierunek = punkt - transform.position;
         if (kierunek != Vector3.zero) {
-            float r = Mathf.Atan2(kierunek.y, kierunek.x) * 57.29578f;
+            float r = Mathf.Atan2(kierunek.y, kierunek.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.AngleAxis(r, Vector3.forward);
             Quaternion obrot = transform.rotation;
             Vector3 katy = obrot.eulerAngles;

@@ -19,7 +19,7 @@ public class AI3 : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)cel)
+		if (cel)
 		{
 			float x = Vector2.MoveTowards(transform.position, cel.position, speed).x;
 			Vector2 position = GetComponent<Rigidbody2D>().position;

@@ -21,7 +21,7 @@ public class AI4 : MonoBehaviour
 			{
 				wykryto = false;
 				Vector3 pozycja = transform.position;
-				if ((bool)Physics2D.OverlapArea(new Vector2(pozycja.x - 1f, pozycja.y), new Vector2(pozycja.x + 1f, pozycja.y - 2f), maska))
+				if (Physics2D.OverlapArea(new Vector2(pozycja.x - 1f, pozycja.y), new Vector2(pozycja.x + 1f, pozycja.y - 2f), maska))
 				{
 					int mnoznik = 0;
 					while (mnoznik == 0)

@@ -7,7 +7,7 @@ public class Autodestrukcja : MonoBehaviour
 	public virtual System.Collections.IEnumerator Start()
 	{
 		yield return new WaitForSeconds(2f);
-		Destroy((UnityEngine.Object)gameObject);
+		Destroy(gameObject);
 	}
 
 	public virtual void Main()

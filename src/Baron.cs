@@ -53,7 +53,7 @@ public partial class Baron : MonoBehaviour
 
 	public virtual IEnumerator Atak()
 	{
-		Animation animacja = ((Component)transform.Find("Mod").GetChild(0)).GetComponent<Animation>();
+		Animation animacja = transform.Find("Mod").GetChild(0).GetComponent<Animation>();
 		while (true)
 		{
 			int i = 0;
@@ -76,7 +76,7 @@ public partial class Baron : MonoBehaviour
 		for (int i = -1; i < 2; i++)
 		{
 			Transform obiekt = ((GameObject)UnityEngine.Object.Instantiate(pocisk[Mathf.Abs(i)], miejsce[i + 1].position, miejsce[i + 1].rotation)).transform;
-			((Ruch)obiekt.GetComponent(typeof(Ruch))).obrazenia = obrazenia - Mathf.Abs(0.5f * (float)i) * obrazenia;
+			((Ruch)obiekt.GetComponent(typeof(Ruch))).obrazenia = obrazenia - Mathf.Abs(0.5f * i) * obrazenia;
 		}
 	}
 
@@ -111,7 +111,7 @@ public partial class Baron : MonoBehaviour
 	public virtual IEnumerator Zwykly(Transform obiekt)
 	{
 		float speed = 0.12f;
-		while ((bool)obiekt)
+		while (obiekt)
 		{
 			if (!Panel.blokada)
 			{

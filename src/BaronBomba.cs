@@ -17,21 +17,21 @@ public partial class BaronBomba : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		pozycja = (Vector2)(transform.position + (Vector3)new Vector2(UnityEngine.Random.Range(-Panel.limit, Panel.limit), UnityEngine.Random.Range(-7.1f, 0f)));
-		cel = (Vector3)((pozycja + (Vector2)transform.position) / 2f);
+		pozycja = transform.position + (Vector3)new Vector2(UnityEngine.Random.Range(-Panel.limit, Panel.limit), UnityEngine.Random.Range(-7.1f, 0f));
+		cel = (pozycja + (Vector2)transform.position) / 2f;
 		cel.z = -15;
 		while (Vector3.Distance(transform.position, cel) > 0.5f)
 		{
 			yield return new WaitForSeconds(0.1f);
 		}
-		cel = (Vector3)pozycja;
-		GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(nakladka, (Vector3)(pozycja + new Vector2(0f, 0.4f)), Quaternion.identity);
+		cel = pozycja;
+		GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(nakladka, pozycja + new Vector2(0f, 0.4f), Quaternion.identity);
 		while (transform.position.z < -1f / 10f)
 		{
 			yield return new WaitForSeconds(0.1f);
 		}
-		UnityEngine.Object.Destroy((UnityEngine.Object)((Component)transform.GetChild(0)).gameObject);
-		UnityEngine.Object.Destroy((UnityEngine.Object)obiekt);
+		UnityEngine.Object.Destroy(transform.GetChild(0).gameObject);
+		UnityEngine.Object.Destroy(obiekt);
 		GameObject eksplozja = (GameObject)UnityEngine.Object.Instantiate(wybuch, transform.position, Quaternion.Euler(0f, 0f, UnityEngine.Random.Range(0, 360)));
 		((ObrazeniaGracz)eksplozja.GetComponent(typeof(ObrazeniaGracz))).obrazenia = obrazenia;
 		StartCoroutine(KoniecWybuch(eksplozja.transform, 0.025f));
@@ -41,7 +41,7 @@ public partial class BaronBomba : MonoBehaviour
 	{
 		Panel panel = (Panel)GameObject.FindGameObjectWithTag("MainCamera").GetComponent(typeof(Panel));
 		panel.StartCoroutine(panel.KoniecWybuch(obiekt, rozmiar));
-		UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 		yield break;
 	}
 

@@ -74,7 +74,7 @@ public class Panel : MonoBehaviour
         this.poziom = 1;
         this.NowyObiekt(this.nowyPoziom);
         yield return new WaitForSeconds(0.05f);
-        GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.napis, this.canvas.position, Quaternion.identity);
+        GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(this.napis, this.canvas.position, Quaternion.identity);
         obiekt.transform.SetParent(this.canvas);
         obiekt.transform.localScale = Vector3.one;
         Text obraz = (Text)obiekt.GetComponent(typeof(Text));
@@ -101,7 +101,7 @@ public class Panel : MonoBehaviour
             q -= 0.01f;
         }
 
-        UnityEngine.Object.Destroy((UnityEngine.Object)obiekt);
+        UnityEngine.Object.Destroy(obiekt);
     }
 
     public void Update()
@@ -144,10 +144,10 @@ public class Panel : MonoBehaviour
             plus = 10;
         }
 
-        obiekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)obiekt, new Vector3(0, -2 + this.ilosc * 10 + plus, obiekt.transform.position.z), Quaternion.identity);
+        obiekt = (GameObject)UnityEngine.Object.Instantiate(obiekt, new Vector3(0, -2 + this.ilosc * 10 + plus, obiekt.transform.position.z), Quaternion.identity);
         if(this.ilosc > 12 && this.ilosc < 21)
         {
-            obiekt.SendMessage("Wartosc", (object)1.25f);
+            obiekt.SendMessage("Wartosc", 1.25f);
         }
 
         this.StartCoroutine(this.PasekBoss((Dane)obiekt.GetComponent(typeof(Dane))));
@@ -167,7 +167,7 @@ public class Panel : MonoBehaviour
             i--;
         }
 
-        if((bool)obiekt && (bool)obiekt.GetComponent(typeof(Dane)))
+        if(obiekt && obiekt.GetComponent(typeof(Dane)))
         {
             this.stop = (uint)wartosc;
             this.predkosc = 0;
@@ -180,7 +180,7 @@ public class Panel : MonoBehaviour
         yield return new WaitForEndOfFrame();
         float maxHP = Mathf.Round(dane.zdrowie);
         int i;
-        if((bool)((Baron)dane.GetComponent(typeof(Baron))))
+        if(dane.GetComponent(typeof(Baron)))
         {
             i = 1648;
         }
@@ -201,19 +201,19 @@ public class Panel : MonoBehaviour
             i--;
         }
 
-        if(!((bool)dane))
+        if(!dane)
         {
             yield break;
         }
 
         dane.zdrowie = maxHP;
-        Transform obiekt = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.pasekBoss, new Vector3((float)0, (float)(-2 + this.ilosc * 10), (float)0), Quaternion.identity)).transform;
+        Transform obiekt = ((GameObject)UnityEngine.Object.Instantiate(this.pasekBoss, new Vector3(0, -2 + this.ilosc * 10, 0), Quaternion.identity)).transform;
         obiekt.SetParent(this.canvas.Find("Interfejs"));
         obiekt.localScale = Vector3.one;
-        obiekt.localPosition = (Vector3)new Vector2((float)0, (float)615);
-        RectTransform obrazek = ((Image)((Component)obiekt.GetChild(0)).GetComponent(typeof(Image))).rectTransform;
-        Text tekst = (Text)((Component)obiekt.GetChild(1)).GetComponent(typeof(Text));
-        while((bool)dane)
+        obiekt.localPosition = new Vector2(0, 615);
+        RectTransform obrazek = ((Image)obiekt.GetChild(0).GetComponent(typeof(Image))).rectTransform;
+        Text tekst = (Text)obiekt.GetChild(1).GetComponent(typeof(Text));
+        while(dane)
         {
             float szerokosc = dane.zdrowie / maxHP * 500;
             Vector2 tmp = obrazek.sizeDelta;
@@ -226,7 +226,7 @@ public class Panel : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
 
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)obiekt).gameObject);
+        UnityEngine.Object.Destroy(obiekt.gameObject);
     }
 
     public bool NowePole()
@@ -341,7 +341,7 @@ public class Panel : MonoBehaviour
             this.woda--;
         }
 
-        UnityEngine.Object.Instantiate((UnityEngine.Object)this.pola[a], new Vector3((float)0, 4.7f + this.ilosc * 10, (float)4), Quaternion.Euler((float)0, (float)180, (float)90));
+        UnityEngine.Object.Instantiate(this.pola[a], new Vector3(0, 4.7f + this.ilosc * 10, 4), Quaternion.Euler(0, 180, 90));
         this.ilosc++;
         return false;
     }
@@ -349,7 +349,7 @@ public class Panel : MonoBehaviour
     public IEnumerator Rozgrywka()
     {
         int liczba = 0;
-        Vector3 pozycja = new Vector3((float)0, (float)4, (float)0);
+        Vector3 pozycja = new Vector3(0, 4, 0);
         int id = 0;
         int stareId = 0;
         while(base.transform.position.y < 210)
@@ -384,12 +384,12 @@ public class Panel : MonoBehaviour
 
                 if(id == 3 || !(UnityEngine.Random.value <= 0.1f))
                 {
-                    pozycja.y = pozycja.y + (this.odleglosc[stareId].y + y) * UnityEngine.Random.Range((float)1, 2.25f);
+                    pozycja.y = pozycja.y + (this.odleglosc[stareId].y + y) * UnityEngine.Random.Range(1, 2.25f);
                 }
 
                 if(id == 3)
                 {
-                    if((UnityEngine.Object)Physics2D.OverlapArea(new Vector2(pozycja.x + x, pozycja.y + y), new Vector2(pozycja.x - x, pozycja.y - y), this.maska) != (UnityEngine.Object)null)
+                    if(Physics2D.OverlapArea(new Vector2(pozycja.x + x, pozycja.y + y), new Vector2(pozycja.x - x, pozycja.y - y), this.maska) != null)
                     {
                         pozycja = staraPozycja;
                         yield return new WaitForEndOfFrame();
@@ -397,7 +397,7 @@ public class Panel : MonoBehaviour
                     }
                 }
 
-                else if((UnityEngine.Object)Physics2D.OverlapArea(new Vector2(pozycja.x + x, pozycja.y + y), new Vector2(pozycja.x - x, pozycja.y - y), this.maska) == (UnityEngine.Object)null)
+                else if(Physics2D.OverlapArea(new Vector2(pozycja.x + x, pozycja.y + y), new Vector2(pozycja.x - x, pozycja.y - y), this.maska) == null)
                 {
                     pozycja = staraPozycja;
                     yield return new WaitForEndOfFrame();
@@ -410,7 +410,7 @@ public class Panel : MonoBehaviour
                 }
 
                 pozycja.z = this.wrogowie[id].transform.position.z;
-                GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.wrogowie[id], pozycja, this.wrogowie[id].transform.rotation);
+                GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(this.wrogowie[id], pozycja, this.wrogowie[id].transform.rotation);
                 yield return new WaitForEndOfFrame();
                 if(id == 0)
                 {
@@ -427,11 +427,11 @@ public class Panel : MonoBehaviour
     public IEnumerator Samoloty()
     {
         int liczba = 0;
-        Vector3 pozycja = new Vector3((float)0, (float)14, (float)0);
+        Vector3 pozycja = new Vector3(0, 14, 0);
         int id = 0;
         while(base.transform.position.y < 215)
         {
-            while((int)this.stop > 1)
+            while(this.stop > 1)
             {
                 yield return new WaitForSeconds(0.1f);
             }
@@ -444,7 +444,7 @@ public class Panel : MonoBehaviour
 
             if(this.stop == 1u)
             {
-                yield return new WaitForSeconds((float)2);
+                yield return new WaitForSeconds(2);
             }
 
             float x1 = pozycja.x - 1;
@@ -459,7 +459,7 @@ public class Panel : MonoBehaviour
                 pozycja.y = pozycja.y + 0.75f;
             }
 
-            GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.wrogowie[id], pozycja, this.wrogowie[id].transform.rotation);
+            GameObject obiekt = (GameObject)UnityEngine.Object.Instantiate(this.wrogowie[id], pozycja, this.wrogowie[id].transform.rotation);
             yield return new WaitForEndOfFrame();
             liczba++;
         }
@@ -469,20 +469,20 @@ public class Panel : MonoBehaviour
     {
         if(other.tag != "Player")
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)other.gameObject);
+            UnityEngine.Object.Destroy(other.gameObject);
         }
     }
 
     public GameObject NowyObiekt(GameObject nowy)
     {
         Panel.blokada = true;
-        Time.timeScale = (float)0;
+        Time.timeScale = 0;
         this.canvas.GetChild(0).gameObject.SetActive(false);
         this.canvasSwiat.gameObject.SetActive(false);
-        GameObject temp = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)nowy, this.canvas.position, Quaternion.identity);
+        GameObject temp = (GameObject)UnityEngine.Object.Instantiate(nowy, this.canvas.position, Quaternion.identity);
         temp.transform.SetParent(this.canvas);
         temp.transform.localScale = Vector3.one;
-        if((bool)this.GetComponent<AudioSource>())
+        if(this.GetComponent<AudioSource>())
         {
             this.GetComponent<AudioSource>().Pause();
         }
@@ -493,11 +493,11 @@ public class Panel : MonoBehaviour
     public void Wyjdz(GameObject obiekt)
     {
         Panel.blokada = false;
-        Time.timeScale = (float)1;
+        Time.timeScale = 1;
         this.canvas.GetChild(0).gameObject.SetActive(true);
         this.canvasSwiat.gameObject.SetActive(true);
-        UnityEngine.Object.Destroy((UnityEngine.Object)obiekt);
-        if((bool)this.GetComponent<AudioSource>() && PlayerPrefs.GetString("Opcje").Substring(1, 1) == "0")
+        UnityEngine.Object.Destroy(obiekt);
+        if(this.GetComponent<AudioSource>() && PlayerPrefs.GetString("Opcje").Substring(1, 1) == "0")
         {
             this.GetComponent<AudioSource>().Play();
             this.GetComponent<AudioSource>().volume = 0.6f;
@@ -513,7 +513,7 @@ public class Panel : MonoBehaviour
     {
         if(wygrana)
         {
-            yield return new WaitForSeconds((float)2);
+            yield return new WaitForSeconds(2);
         }
 
         Text obiekt = (Text)this.NowyObiekt(this.napis).GetComponent(typeof(Text));
@@ -521,17 +521,17 @@ public class Panel : MonoBehaviour
         if(wygrana)
         {
             obiekt.text = "Stage Cleared";
-            obiekt.color = (Color)new Color32((byte)50, (byte)50, (byte)200, (byte)255);
+            obiekt.color = new Color32(50, 50, 200, 255);
             PlayerPrefs.SetInt("Poziom", this.stage + 1);
         }
 
         else
         {
             obiekt.text = "Game Over";
-            obiekt.color = (Color)new Color32((byte)255, (byte)50, (byte)50, (byte)255);
+            obiekt.color = new Color32(255, 50, 50, 255);
             Vector3 pozycja = GameObject.FindGameObjectWithTag("Player").transform.position;
-            Transform eksplozja = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.obrazek, pozycja, Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(0, 360)))).transform;
-            ((SpriteRenderer)((Component)eksplozja).GetComponent(typeof(SpriteRenderer))).sprite = this.wybuch[UnityEngine.Random.Range(0, this.wybuch.Length)];
+            Transform eksplozja = ((GameObject)UnityEngine.Object.Instantiate(this.obrazek, pozycja, Quaternion.Euler(0, 0, UnityEngine.Random.Range(0, 360)))).transform;
+            ((SpriteRenderer)eksplozja.GetComponent(typeof(SpriteRenderer))).sprite = this.wybuch[UnityEngine.Random.Range(0, this.wybuch.Length)];
             Vector3 tmp = eksplozja.position;
             tmp.z = eksplozja.position.z - 0.5f;
             eksplozja.position = tmp;
@@ -572,7 +572,7 @@ public class Panel : MonoBehaviour
 
     public void Punkty(int punkty, Transform obiekt)
     {
-        if((int)this.stop > 0 && punkty >= 50)
+        if(this.stop > 0 && punkty >= 50)
         {
             if(punkty >= 100)
             {
@@ -603,10 +603,10 @@ public class Panel : MonoBehaviour
 
     public IEnumerator PunktyInfo(int punkty, Vector3 pozycja)
     {
-        Transform napis = ((GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.tekst, pozycja - new Vector3((float)0, (float)1, (float)2), Quaternion.identity)).transform;
-        ((Text)((Component)napis).GetComponent(typeof(Text))).text = "+" + punkty + "EXP";
+        Transform napis = ((GameObject)UnityEngine.Object.Instantiate(this.tekst, pozycja - new Vector3(0, 1, 2), Quaternion.identity)).transform;
+        ((Text)napis.GetComponent(typeof(Text))).text = "+" + punkty + "EXP";
         napis.SetParent(this.canvasSwiat);
-        napis.localScale = (Vector3)new Vector2(0.01f, 0.01f);
+        napis.localScale = new Vector2(0.01f, 0.01f);
         int i = 0;
         while(i < 40)
         {
@@ -626,28 +626,28 @@ public class Panel : MonoBehaviour
             i++;
         }
 
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)napis).gameObject);
+        UnityEngine.Object.Destroy(napis.gameObject);
     }
 
     public void EfektWybuchu(Transform obiekt)
     {
-        GameObject efekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.obrazek, obiekt.position, Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(0, 360)));
+        GameObject efekt = (GameObject)UnityEngine.Object.Instantiate(this.obrazek, obiekt.position, Quaternion.Euler(0, 0, UnityEngine.Random.Range(0, 360)));
         ((SpriteRenderer)efekt.GetComponent(typeof(SpriteRenderer))).sprite = this.wybuch[UnityEngine.Random.Range(0, this.wybuch.Length)];
         this.StartCoroutine(this.KoniecWybuch(efekt.transform, obiekt.localScale.x / 10));
     }
 
     public void Wybuch(Transform obiekt, bool rodzic)
     {
-        GameObject efekt = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.obrazek, obiekt.position, Quaternion.Euler((float)0, (float)0, (float)UnityEngine.Random.Range(0, 360)));
+        GameObject efekt = (GameObject)UnityEngine.Object.Instantiate(this.obrazek, obiekt.position, Quaternion.Euler(0, 0, UnityEngine.Random.Range(0, 360)));
         ((SpriteRenderer)efekt.GetComponent(typeof(SpriteRenderer))).sprite = this.wybuch[UnityEngine.Random.Range(0, this.wybuch.Length)];
         if(rodzic)
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)obiekt.gameObject);
+            UnityEngine.Object.Destroy(obiekt.gameObject);
         }
 
         else
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)obiekt.root.gameObject);
+            UnityEngine.Object.Destroy(obiekt.root.gameObject);
         }
 
         this.StartCoroutine(this.KoniecWybuch(efekt.transform, 0.025f));
@@ -673,7 +673,7 @@ public class Panel : MonoBehaviour
             i++;
         }
 
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)obiekt).gameObject);
+        UnityEngine.Object.Destroy(obiekt.gameObject);
     }
 
     public void SmiercSmoka(GameObject obiekt)
@@ -683,7 +683,7 @@ public class Panel : MonoBehaviour
 
     public IEnumerator Smoku(Transform obiekt)
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object)(Smok)obiekt.GetComponent(typeof(Smok)));
+        UnityEngine.Object.Destroy(obiekt.GetComponent(typeof(Smok)));
         float i = 0;
         while(i < 4)
         {
@@ -703,6 +703,6 @@ public class Panel : MonoBehaviour
     public IEnumerator Reklama()
     {
         yield return new WaitForSeconds(0.1f);
-        UnityEngine.Object.Instantiate((UnityEngine.Object)this.reklama, (Vector3)Vector2.zero, Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.reklama, Vector2.zero, Quaternion.identity);
     }
 }

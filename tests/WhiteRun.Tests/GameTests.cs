@@ -8,7 +8,7 @@ using Xunit;
 public class GameTests
 {
     [Fact]
-    public void G1_StageStartsHarderWithThreeTilesAndTheSpellPick()
+    public void StageStartsHarderWithThreeTilesAndTheSpellPick()
     {
         Gra.Start("Poziom\t2\nOpcje\t104");
         Gra.Run("call Menu.NowaGra", "wait 0.1");
@@ -22,7 +22,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_LearningASpellShowsItsIconAndResumes()
+    public void LearningASpellShowsItsIconAndResumes()
     {
         Gra.Start();
         Gra.Run("call Menu.NowaGra", "wait 0.1", "call NowyPoziom.Akcja 2");
@@ -36,7 +36,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_MapScrollsAddsTilesAndRemovesWhatLeavesTheView()
+    public void MapScrollsAddsTilesAndRemovesWhatLeavesTheView()
     {
         Gracz gracz = Gra.Game();
         Gra.Run("wait 17");
@@ -48,7 +48,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_GroundGunsStandByTheMaskAndPlanesAndGunsShoot()
+    public void GroundGunsStandByTheMaskAndPlanesAndGunsShoot()
     {
         Gra.Game();
         HashSet<string> seen = new HashSet<string>();
@@ -74,7 +74,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_KeyboardAndTouchMoveTheShipInsideTheView()
+    public void KeyboardAndTouchMoveTheShipInsideTheView()
     {
         Gracz gracz = Gra.Game();
         Gra.Run("axis Horizontal 1", "axis Vertical -1", "wait 1");
@@ -86,7 +86,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_BulletsKillAGunForExpWithLifestealAndRammingCosts50()
+    public void BulletsKillAGunForExpWithLifestealAndRammingCosts50()
     {
         Gracz gracz = Gra.Game(Gra.Upgrades(7));
         Gra.Run("wait 1");
@@ -132,7 +132,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_SpellsSpendManaCoolDownAndHaste()
+    public void SpellsSpendManaCoolDownAndHaste()
     {
         Gracz gracz = Gra.Game(Gra.Upgrades(1, 18));
         Gra.Run("wait 3", "call Gracz.Czar 0");
@@ -163,7 +163,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_HitsShowInBarsManaRegeneratesAndTheHudFades()
+    public void HitsShowInBarsManaRegeneratesAndTheHudFades()
     {
         Gracz gracz = Gra.Game();
         Gra.Run("wait 15");
@@ -179,7 +179,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_ExpPastFourHundredALevelOpensTheSpellPickUpToLevelThree()
+    public void ExpPastFourHundredALevelOpensTheSpellPickUpToLevelThree()
     {
         Gracz gracz = Gra.Game();
         Panel panel = Gra.Find<Panel>();
@@ -201,7 +201,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G10_BossesStopTheScrollFightAndTheBaronClearsTheStage()
+    public void BossesStopTheScrollFightAndTheBaronClearsTheStage()
     {
         Gracz gracz = Gra.Game();
         gracz.stan[0] = gracz.stan[2] = 1e6f;
@@ -232,7 +232,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_PauseStopsEverythingAndItsOptionsSave()
+    public void PauseStopsEverythingAndItsOptionsSave()
     {
         Gracz gracz = Gra.Game();
         Gra.Run("wait 1", "key Escape", "wait 0.1");
@@ -256,7 +256,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_GameOverAndStageClearedSaveProgressAndClickRestarts()
+    public void GameOverAndStageClearedSaveProgressAndClickRestarts()
     {
         Gracz gracz = Gra.Game("Pd\t100");
         Panel panel = Gra.Find<Panel>();

@@ -12,7 +12,7 @@ public class MenuTests
     static Transform Node(int i) => Menu().okno[1].transform.Find("Drzewko").GetChild(i);
 
     [Fact]
-    public void M1_FirstRunSavesDefaultsShowsLevelAndOrbits()
+    public void FirstRunSavesDefaultsShowsLevelAndOrbits()
     {
         Gra.Start();
         Gra.Run("wait 0.1");
@@ -40,7 +40,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_UpgradeWindowOpensAndEscapeReturns()
+    public void UpgradeWindowOpensAndEscapeReturns()
     {
         Gra.Start();
         Gra.Run("wait 0.1", "call Menu.NoweOkno 1");
@@ -53,7 +53,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_TakingAnUpgradeDropsItsPairAndSaves()
+    public void TakingAnUpgradeDropsItsPairAndSaves()
     {
         Gra.Start();
         Gra.Run("wait 0.1", "call Menu.NoweOkno 1", "call Menu.Akcja 0");
@@ -65,7 +65,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_DragScrollsTheTreeUntilTheBound()
+    public void DragScrollsTheTreeUntilTheBound()
     {
         Gra.Start("Pd\t15000");
         Gra.Run("wait 0.1", "call Menu.NoweOkno 1", "mouse 0 0", "down", "wait 0.05", "mouse 0 100", "wait 0.02");
@@ -79,7 +79,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_HoverColoursTheTextAndWhitensThePreviousOne()
+    public void HoverColoursTheTextAndWhitensThePreviousOne()
     {
         Gra.Start();
         Gra.Run("wait 0.1", "call Menu.Enter Canvas/Okno/NowaGra");
@@ -89,7 +89,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_NewGameShowsLoadingThenLoadsTheGame()
+    public void NewGameShowsLoadingThenLoadsTheGame()
     {
         Gra.Start();
         Assert.Contains("\"LOADING...\"", Gra.Run("wait 0.1", "call Menu.NowaGra", "show"));
@@ -99,7 +99,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_QuitEndsTheProgramAndThePageOpens()
+    public void QuitEndsTheProgramAndThePageOpens()
     {
         Gra.Start();
         Assert.Equal("open URL https://social.example/game-studio-page\n", Gra.Run("call Menu.FaceBook"));
